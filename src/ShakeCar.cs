@@ -28,6 +28,7 @@ public class ShakeCar : MonoBehaviour
             }
             else if (Time.time > (shakeTime + tempValue + 10))
             {
+                StopAllCoroutines();
                 gameObject.transform.localRotation = Quaternion.Euler(0, 180, (transform.rotation.eulerAngles.z) - (transform.rotation.eulerAngles.z));
                 Debug.Log("Else Part Execute________________________" + transform.rotation.eulerAngles.z);
                 // Clearing the flag makes this reset run only once.
@@ -37,7 +38,7 @@ public class ShakeCar : MonoBehaviour
     }
 
     /// <summary>
-    /// Alternates ±0.5° on z every 0.1 s, one full cycle per 0.2 s, with no exit of its own.
+    /// Alternates ±0.5° on z every 0.1 s, one full cycle per 0.2 s, until Update stops it.
     /// </summary>
     IEnumerator Example()
     {
