@@ -154,6 +154,7 @@ public class GameLogicScript: MonoBehaviour {
 
 		//************ hurdles Array ******************//
 		EnableHurdles_Method();
+		StartCoroutine (Raining_Method (0));
 	}
 
 
@@ -198,8 +199,7 @@ public class GameLogicScript: MonoBehaviour {
 
 	    if (GameManager.Instance.selectedMode == 2 && GameManager.Instance.collideWithPort) {
 
-			// activeLevel skips delivery while checkDryPort is set, so it is cleared first.
-			checkDryPort = false;
+			// activeLevel skips delivery while checkDryPort is set, so a level counts once.
 			activeLevel ();
 			GameManager.Instance.collideWithPort = false;
 		}
