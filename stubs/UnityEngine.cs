@@ -63,7 +63,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public readonly Transform transform;
 		internal readonly List<Component> components = new List<Component>();
-		bool active = true;
 
 		public GameObject(string name)
 		{
@@ -72,10 +71,10 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeSelf { get; private set; } = true;
+		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
-		public void SetActive(bool value) { active = value; }
+		public void SetActive(bool value) { activeSelf = value; }
 
 		public bool CompareTag(string tag) { return this.tag == tag; }
 
