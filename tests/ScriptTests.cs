@@ -16,11 +16,9 @@ public static class Host {
 		typeof (GameManager).GetField ("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
 	}
 
-	// Frames at 60 a second.
+	// Frames at 60 a second, as the start's wait runs them.
 	public static void Run (float seconds) {
-		for (int i = (int)Math.Round (seconds * 60); i > 0; i--) {
-			Engine.Frame (1f / 60);
-		}
+		Program.Execute ("wait " + seconds);
 	}
 
 	public static Collider Body (string name, string tag = "Untagged") {
