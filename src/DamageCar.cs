@@ -33,6 +33,7 @@ public class DamageCar : MonoBehaviour {
             {
                 checkHurdle = 1;
                 GameManager.Instance.damagePlayer = GameManager.Instance.damagePlayer + 1;
+                StopAllCoroutines();
                 StartCoroutine(Alert_Message_CoRoutine());
                 
             }
@@ -40,6 +41,7 @@ public class DamageCar : MonoBehaviour {
             {
                 checkHurdle = 2;
                 GameManager.Instance.damagePlayer = GameManager.Instance.damagePlayer + 2;
+                StopAllCoroutines();
                 StartCoroutine(Alert_Message_CoRoutine());
             }
 
@@ -48,6 +50,7 @@ public class DamageCar : MonoBehaviour {
                 // Tree1 counts like hurdle2: two damage points and the second message.
                 checkHurdle = 2;
                 GameManager.Instance.damagePlayer = GameManager.Instance.damagePlayer + 2;
+                StopAllCoroutines();
                 StartCoroutine(Alert_Message_CoRoutine());
             }
             Debug.Log("GameManager.Instance.damagePlayer"+ GameManager.Instance.damagePlayer);
@@ -74,8 +77,7 @@ public class DamageCar : MonoBehaviour {
         
 
 
-        // A second hit within 3 seconds starts another coroutine, but the first one's timer still
-        // hides both messages and clears checkHurdle.
+        // A second hit within 3 seconds stops this coroutine and starts the timer again.
         yield return new WaitForSeconds(3f);
         hurdle1Message.SetActive(false);
         hurdle2Message.SetActive(false);

@@ -30,7 +30,8 @@ public class DetectBareerCollision : MonoBehaviour {
         if (other.gameObject.name == "Object023")
         {
             {
-                // On exit the arm snaps back to zero rotation at once, with no animation.
+                // On exit the opening tween stops and the arm snaps back to zero rotation at once.
+                iTween.Stop(bareerObj);
                 bareerObj.transform.localRotation = Quaternion.Euler(0, 0, 0);
             }
         }            

@@ -164,7 +164,7 @@ public class GameLogicScript: MonoBehaviour {
 			GameObject.Find ("FuelRunout").transform.localPosition = new Vector3 (900f, 0f, 6.9f);
 			// Shows the fuel offer over two seconds, and ExtendTime runs when it arrives. The flag
 			// is cleared so this happens once per reward.
-			iTween.MoveTo (GameObject.Find("BuyFuelDiaLog"), iTween.Hash ("x", 380, "easeType", "islocal", true, iTween.EaseType.linear, "time", 2f, "onComplete", "ExtendTime", "oncompletetarget", gameObject));
+			iTween.MoveTo (GameObject.Find("BuyFuelDiaLog"), iTween.Hash ("x", 380, "islocal", true, "easeType", iTween.EaseType.linear, "time", 2f, "onComplete", "ExtendTime", "oncompletetarget", gameObject));
 			GameManager.Instance.Rewardvideo = false;
 		}
 		if (youWin) {
@@ -172,7 +172,7 @@ public class GameLogicScript: MonoBehaviour {
 			speedZero = true;
 			levelCompleteBarObj.SetActive(true);
 			// The progress bar fills over five seconds and only then calls gameWin.
-			iTween.ScaleTo (GameObject.Find("LevelProBar"), iTween.Hash ("x", 1.9, "easeType", "islocal", true, iTween.EaseType.linear, "time", 5f, "onComplete", "gameWin", "oncompletetarget", gameObject));
+			iTween.ScaleTo (GameObject.Find("LevelProBar"), iTween.Hash ("x", 1.9, "islocal", true, "easeType", iTween.EaseType.linear, "time", 5f, "onComplete", "gameWin", "oncompletetarget", gameObject));
 			youWin = false;
 			GameObject.Find ("FuelSound").GetComponent<AudioSource>().Stop();
 		} 
@@ -204,9 +204,9 @@ public class GameLogicScript: MonoBehaviour {
 			GameManager.Instance.collideWithPort = false;
 		}
 
-		// The FuelEmpty guard makes this run once when fuel runs out. The other branch does not
-		// count down while it stays set.
-		if (GameManager.Instance.timerTime < 1 && !GameManager.Instance.FuelEmpty) {
+		// The FuelEmpty guard makes this run once when fuel runs out, and none after game over. The
+		// other branch does not count down while it stays set.
+		if (GameManager.Instance.timerTime < 1 && !GameManager.Instance.FuelEmpty && !GameManager.Instance.gameoverStatus) {
 			speedZero = true;
 			GameManager.Instance.FuelEmpty = true;
 			GameObject.Find ("FuelSound").GetComponent<AudioSource>().Stop();
@@ -394,7 +394,7 @@ public class GameLogicScript: MonoBehaviour {
 
 	IEnumerator LevelBar_IEnumerator () {
 		levelCompleteBarObj.SetActive(true);
-		iTween.ScaleTo (GameObject.Find("LevelProBar"), iTween.Hash ("x", 1.9, "easeType", "islocal", true, iTween.EaseType.linear, "time", 5f, "onComplete", "HidetheLevelBar", "oncompletetarget", gameObject));
+		iTween.ScaleTo (GameObject.Find("LevelProBar"), iTween.Hash ("x", 1.9, "islocal", true, "easeType", iTween.EaseType.linear, "time", 5f, "onComplete", "HidetheLevelBar", "oncompletetarget", gameObject));
 		yield return new WaitForSeconds(4f);
 		// Setting youWin here lets Update fill the bar again and trigger gameWin.
 		youWin = true;

@@ -5,6 +5,7 @@ using UnityEngine;
 public class ShakeCar : MonoBehaviour
 {
     float shakeTime, tempValue;
+    bool isShaking;
     // Start is called before the first frame update
     void Start()
     {
@@ -12,7 +13,6 @@ public class ShakeCar : MonoBehaviour
         // The integer overload excludes the upper bound, so the delay is 5 to 14 whole seconds.
         tempValue = Random.Range(5, 15);
         GameManager.Instance.isCarShake = true;
-        StartCoroutine(Example());
     }
 
     // Update is called once per frame
@@ -23,7 +23,12 @@ public class ShakeCar : MonoBehaviour
             // Example: starting at 2 s with a delay of 7 gives shaking from 9 s to 19 s.
             if (Time.time > (shakeTime + tempValue) && Time.time < (shakeTime + tempValue + 10))
             {
-                StartCoroutine(Example());
+                // One shaking coroutine for the whole window.
+                if (!isShaking)
+                {
+                    isShaking = true;
+                    StartCoroutine(Example());
+                }
                 Debug.Log("Enter in shaking_____________________________________________________");
             }
             else if (Time.time > (shakeTime + tempValue + 10))

@@ -59,6 +59,14 @@ public class iTween : MonoBehaviour
 		Launch(target, args, k => t.position = new Vector3(t.position.x, from + by * (1 - k) * (float)Math.Sin(4 * Math.PI * k), t.position.z));
 	}
 
+	/// <summary>
+	/// Ends the target's tweens where they are, without their onComplete.
+	/// </summary>
+	public static void Stop(GameObject target)
+	{
+		target.components.RemoveAll(c => c is iTween);
+	}
+
 	static float Value(Hashtable args, string key)
 	{
 		return Convert.ToSingle(args[key]);

@@ -110,6 +110,9 @@ public class LevelTests {
 		Assert.True (Game.overG);
 		Assert.True (Program.Named ("GameOverText").activeSelf);
 		Assert.True (Playing ("GameOverSound"));
+		Play ("wait 0.5");
+		Assert.Equal (900f, X ("FuelRunout"));
+		Assert.False (Game.FuelEmpty);
 	}
 
 	[Theory]

@@ -105,6 +105,13 @@ public class ScriptTests {
 		Assert.Equal (45f, arm.rotation.eulerAngles.z, 0.01f);
 		barrier.gameObject.SendMessage ("OnTriggerExit", part);
 		Assert.Equal (0f, arm.rotation.eulerAngles.z);
+
+		// Leaving before the arm is fully open stops its turn.
+		barrier.gameObject.SendMessage ("OnTriggerEnter", part);
+		Host.Run (3);
+		barrier.gameObject.SendMessage ("OnTriggerExit", part);
+		Host.Run (8);
+		Assert.Equal (0f, arm.rotation.eulerAngles.z);
 	}
 
 	[Fact]
@@ -122,18 +129,27 @@ public class ScriptTests {
 	}
 
 	[Fact]
-	public void CarShakesThenSettlesLevel () {
+	public void CarShakesAfterItsDelayThenSettlesLevel () {
 		Host.Fresh ();
 		Transform car = new GameObject ("Car").AddComponent<ShakeCar> ().transform;
-		HashSet<float> angles = new HashSet<float> ();
-		for (int i = 0; i < 60; i++) {
+		// The delay is at least 5 s.
+		for (int i = 0; i < 290; i++) {
+			Engine.Frame (1f / 60);
+			Assert.Equal (0f, car.rotation.eulerAngles.z);
+		}
+
+		// Any window covers 14 to 15 s; inside it the tilt flips every 0.1 s.
+		Host.Run (9.2f);
+		List<float> angles = new List<float> ();
+		for (int i = 0; i < 36; i++) {
 			Engine.Frame (1f / 60);
 			angles.Add (car.rotation.eulerAngles.z);
 		}
-		Assert.Equal (new HashSet<float> { 0.5f, 359.5f }, angles);
+		Assert.Equal (new HashSet<float> { 0.5f, 359.5f }, new HashSet<float> (angles));
+		Assert.InRange (Enumerable.Range (1, 35).Count (i => angles[i] != angles[i - 1]), 5, 6);
 
 		// The window ends at most 14 + 10 s after Start.
-		Host.Run (23.5f);
+		Host.Run (9.5f);
 		for (int i = 0; i < 60; i++) {
 			Engine.Frame (1f / 60);
 			Assert.Equal (0f, car.rotation.eulerAngles.z);
