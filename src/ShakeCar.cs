@@ -4,14 +4,14 @@ using UnityEngine;
 
 public class ShakeCar : MonoBehaviour
 {
-    float shakeTime, tempValue;
+    float shakeTime, shakeDelay;
     bool isShaking;
     // Start is called before the first frame update
     void Start()
     {
         shakeTime = Time.time;
         // The integer overload excludes the upper bound, so the delay is 5 to 14 whole seconds.
-        tempValue = Random.Range(5, 15);
+        shakeDelay = Random.Range(5, 15);
         GameManager.Instance.isCarShake = true;
     }
 
@@ -21,17 +21,17 @@ public class ShakeCar : MonoBehaviour
         if(GameManager.Instance.isCarShake)
         {
             // Example: starting at 2 s with a delay of 7 gives shaking from 9 s to 19 s.
-            if (Time.time > (shakeTime + tempValue) && Time.time < (shakeTime + tempValue + 10))
+            if (Time.time > (shakeTime + shakeDelay) && Time.time < (shakeTime + shakeDelay + 10))
             {
                 // One shaking coroutine for the whole window.
                 if (!isShaking)
                 {
                     isShaking = true;
-                    StartCoroutine(Example());
+                    StartCoroutine(Shake_CoRoutine());
                 }
                 Debug.Log("Enter in shaking_____________________________________________________");
             }
-            else if (Time.time > (shakeTime + tempValue + 10))
+            else if (Time.time > (shakeTime + shakeDelay + 10))
             {
                 StopAllCoroutines();
                 gameObject.transform.localRotation = Quaternion.Euler(0, 180, (transform.rotation.eulerAngles.z) - (transform.rotation.eulerAngles.z));
@@ -45,7 +45,7 @@ public class ShakeCar : MonoBehaviour
     /// <summary>
     /// Alternates ±0.5° on z every 0.1 s, one full cycle per 0.2 s, until Update stops it.
     /// </summary>
-    IEnumerator Example()
+    IEnumerator Shake_CoRoutine()
     {
         while (true)
         {
