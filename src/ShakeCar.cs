@@ -34,7 +34,7 @@ public class ShakeCar : MonoBehaviour
             else if (Time.time > (shakeTime + shakeDelay + 10))
             {
                 StopAllCoroutines();
-                gameObject.transform.localRotation = Quaternion.Euler(0, 180, (transform.rotation.eulerAngles.z) - (transform.rotation.eulerAngles.z));
+                gameObject.transform.localRotation = Quaternion.Euler(0, 180, 0);
                 Debug.Log("Else Part Execute________________________" + transform.rotation.eulerAngles.z);
                 // Clearing the flag makes this reset run only once.
                 GameManager.Instance.isCarShake = false;
