@@ -492,11 +492,11 @@ public class GameLogicScript: MonoBehaviour {
 		// The level is advanced before saving. Winning level 3 with 3 stored saves 4. The stored
 		// value rises by at most one per win and stops at 10.
 		GameManager.Instance.currentLevel++;
-		int temp = PlayerPrefs.GetInt("trackcounter",0);
-		if (temp<10) {
-			if (GameManager.Instance.currentLevel > temp) {
-				temp ++;
-				PlayerPrefs.SetInt("trackcounter", temp);
+		int trackCounter = PlayerPrefs.GetInt("trackcounter",0);
+		if (trackCounter<10) {
+			if (GameManager.Instance.currentLevel > trackCounter) {
+				trackCounter ++;
+				PlayerPrefs.SetInt("trackcounter", trackCounter);
 			}
 		}
 	}
