@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class GoodsCollision : MonoBehaviour {
 
-	public GoodsCollision () {
-	}
-
 	// Use this for initialization
 	void Start () {
 		// The counter is shared, so any cargo piece's Start resets it for the whole level.
