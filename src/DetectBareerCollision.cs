@@ -29,11 +29,9 @@ public class DetectBareerCollision : MonoBehaviour {
     {
         if (other.gameObject.name == "Object023")
         {
-            {
-                // On exit the opening tween stops and the arm snaps back to zero rotation at once.
-                iTween.Stop(bareerObj);
-                bareerObj.transform.localRotation = Quaternion.Euler(0, 0, 0);
-            }
+            // On exit the opening tween stops and the arm snaps back to zero rotation at once.
+            iTween.Stop(bareerObj);
+            bareerObj.transform.localRotation = Quaternion.Euler(0, 0, 0);
         }            
     }
 
